@@ -1,14 +1,17 @@
 namespace LockPDF
 {
+    using iTextSharp.text.pdf;
     using LockPDF.Utility;
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using System.IO;
     using System.Windows.Forms;
 
     /// <summary>
-    /// Main window. Its check boxes start from the defaults that Setting's OK saved; the Setting
-    /// button opens that dialog on the current states.
+    /// Main window: Lock locks the chosen PDF with the owner password and the ticked permissions.
+    /// Its check boxes start from the defaults that Setting's OK saved; the Setting button opens
+    /// that dialog on the current states.
     /// </summary>
     public class Form1 : Form
     {
@@ -23,6 +26,12 @@ namespace LockPDF
         public CheckBox checkBoxForm;
         public CheckBox checkBoxReplace;
         private Button buttonSetting;
+        private Label labelPath;
+        private TextBox textBoxPath;
+        private Button buttonBrowse;
+        private Label labelPassword;
+        private TextBox textBoxPassword;
+        private Button buttonLock;
 
         public Form1()
         {
@@ -73,6 +82,108 @@ namespace LockPDF
             }
         }
 
+        private void buttonBrowse_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "PDF files (*.pdf)|*.pdf";
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.textBoxPath.Text = dialog.FileName;
+                }
+            }
+        }
+
+        private void buttonLock_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show(this, this.LockPdf(), "LockPDF");
+        }
+
+        /// <summary>
+        /// Locks the PDF in the path box with the owner password, no user password and the ticked
+        /// permissions, and returns the message to show. Only a file whose state is None is
+        /// written: over the source when Replace is ticked, else beside it as name_locked.pdf.
+        /// </summary>
+        public string LockPdf()
+        {
+            string path = this.textBoxPath.Text;
+            if (path.Length == 0)
+            {
+                return "Choose a PDF file.";
+            }
+            if (!File.Exists(path))
+            {
+                return "File not found: " + path;
+            }
+            if (this.textBoxPassword.Text.Length == 0)
+            {
+                return "Enter an owner password.";
+            }
+            // Stays Protected when PdfReader cannot open the file without a password.
+            PdfLockState state = PdfLockState.Protected;
+            try
+            {
+                using (PdfReader reader = new PdfReader(File.ReadAllBytes(path)))
+                {
+                    state = reader.IsOpenedWithFullPermissions ? PdfLockState.None : PdfLockState.Locked;
+                    if (state == PdfLockState.None)
+                    {
+                        string output = this.checkBoxReplace.Checked ? path : Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path) + "_locked.pdf");
+                        MemoryStream locked = new MemoryStream();
+                        PdfEncryptor.Encrypt(reader, locked, true, null, this.textBoxPassword.Text, (int) this.GetPermissions());
+                        File.WriteAllBytes(output, locked.ToArray());
+                        return "Locked PDF written: " + output;
+                    }
+                }
+            }
+            catch (BadPasswordException)
+            {
+            }
+            catch (IOException exception)
+            {
+                return "Cannot lock " + path + ": " + exception.Message;
+            }
+            return "The file is " + state + " already; nothing was written.";
+        }
+
+        private PdfPermissions GetPermissions()
+        {
+            PdfPermissions permissions = 0;
+            if (this.checkBoxPrint.Checked)
+            {
+                permissions |= PdfPermissions.AllowDegradedPrinting;
+            }
+            if (this.checkBoxPrintHD.Checked)
+            {
+                permissions |= PdfPermissions.AllowPrinting;
+            }
+            if (this.checkBoxCopy.Checked)
+            {
+                permissions |= PdfPermissions.AllowCopy;
+            }
+            if (this.checkBoxCopyScreen.Checked)
+            {
+                permissions |= PdfPermissions.AllowScreenReaders;
+            }
+            if (this.checkBoxContents.Checked)
+            {
+                permissions |= PdfPermissions.AllowModifyContents;
+            }
+            if (this.checkBoxComments.Checked)
+            {
+                permissions |= PdfPermissions.AllowModifyAnnotations;
+            }
+            if (this.checkBoxForm.Checked)
+            {
+                permissions |= PdfPermissions.AllowFillIn;
+            }
+            if (this.checkBoxExtraction.Checked)
+            {
+                permissions |= PdfPermissions.AllowAssembly;
+            }
+            return permissions;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
@@ -94,7 +205,45 @@ namespace LockPDF
             this.checkBoxForm = new CheckBox();
             this.checkBoxReplace = new CheckBox();
             this.buttonSetting = new Button();
+            this.labelPath = new Label();
+            this.textBoxPath = new TextBox();
+            this.buttonBrowse = new Button();
+            this.labelPassword = new Label();
+            this.textBoxPassword = new TextBox();
+            this.buttonLock = new Button();
             base.SuspendLayout();
+            this.labelPath.AutoSize = true;
+            this.labelPath.Font = new Font("Calibri", 12f, FontStyle.Bold, GraphicsUnit.Pixel, (byte) 0);
+            this.labelPath.Location = new Point(45, 19);
+            this.labelPath.Name = "labelPath";
+            this.labelPath.Size = new Size(60, 15);
+            this.labelPath.TabIndex = 0;
+            this.labelPath.Text = "PDF File";
+            this.textBoxPath.Location = new Point(48, 40);
+            this.textBoxPath.Name = "textBoxPath";
+            this.textBoxPath.Size = new Size(280, 23);
+            this.textBoxPath.TabIndex = 1;
+            this.buttonBrowse.Font = new Font("Calibri", 14f, FontStyle.Regular, GraphicsUnit.Pixel, (byte) 0);
+            this.buttonBrowse.ForeColor = SystemColors.ControlDarkDark;
+            this.buttonBrowse.Location = new Point(340, 38);
+            this.buttonBrowse.Name = "buttonBrowse";
+            this.buttonBrowse.Size = new Size(80, 26);
+            this.buttonBrowse.TabIndex = 2;
+            this.buttonBrowse.Text = "Browse";
+            this.buttonBrowse.UseVisualStyleBackColor = true;
+            this.buttonBrowse.Click += new EventHandler(this.buttonBrowse_Click);
+            this.labelPassword.AutoSize = true;
+            this.labelPassword.Font = new Font("Calibri", 12f, FontStyle.Bold, GraphicsUnit.Pixel, (byte) 0);
+            this.labelPassword.Location = new Point(45, 72);
+            this.labelPassword.Name = "labelPassword";
+            this.labelPassword.Size = new Size(110, 15);
+            this.labelPassword.TabIndex = 3;
+            this.labelPassword.Text = "Owner Password";
+            this.textBoxPassword.Location = new Point(48, 93);
+            this.textBoxPassword.Name = "textBoxPassword";
+            this.textBoxPassword.Size = new Size(280, 23);
+            this.textBoxPassword.TabIndex = 4;
+            this.textBoxPassword.UseSystemPasswordChar = true;
             this.checkBoxExtraction.AutoSize = true;
             this.checkBoxExtraction.Font = new Font("Calibri", 13f, FontStyle.Italic, GraphicsUnit.Pixel, (byte) 0);
             this.checkBoxExtraction.Location = new Point(48, 132);
@@ -176,10 +325,20 @@ namespace LockPDF
             this.buttonSetting.Text = "Setting";
             this.buttonSetting.UseVisualStyleBackColor = true;
             this.buttonSetting.Click += new EventHandler(this.buttonSetting_Click);
+            this.buttonLock.Font = new Font("Calibri", 14f, FontStyle.Bold, GraphicsUnit.Pixel, (byte) 0);
+            this.buttonLock.ForeColor = SystemColors.ControlDarkDark;
+            this.buttonLock.Location = new Point(330, 305);
+            this.buttonLock.Name = "buttonLock";
+            this.buttonLock.Size = new Size(90, 26);
+            this.buttonLock.TabIndex = 15;
+            this.buttonLock.Text = "Lock";
+            this.buttonLock.UseVisualStyleBackColor = true;
+            this.buttonLock.Click += new EventHandler(this.buttonLock_Click);
             base.AutoScaleDimensions = new SizeF(8f, 15f);
             base.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.FromArgb(250, 250, 250);
             base.ClientSize = new Size(450, 350);
+            base.Controls.Add(this.buttonLock);
             base.Controls.Add(this.buttonSetting);
             base.Controls.Add(this.checkBoxReplace);
             base.Controls.Add(this.checkBoxForm);
@@ -190,6 +349,11 @@ namespace LockPDF
             base.Controls.Add(this.checkBoxPrintHD);
             base.Controls.Add(this.checkBoxPrint);
             base.Controls.Add(this.checkBoxExtraction);
+            base.Controls.Add(this.textBoxPassword);
+            base.Controls.Add(this.labelPassword);
+            base.Controls.Add(this.buttonBrowse);
+            base.Controls.Add(this.textBoxPath);
+            base.Controls.Add(this.labelPath);
             this.Font = new Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 130);
             base.FormBorderStyle = FormBorderStyle.FixedSingle;
             base.MaximizeBox = false;
