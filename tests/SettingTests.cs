@@ -1,3 +1,6 @@
+// Windows Forms under Mono does not take two test classes building forms at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace LockPDF.Tests
 {
     using System;
