@@ -148,7 +148,7 @@ namespace LockPDF
 
         private PdfPermissions GetPermissions()
         {
-            PdfPermissions permissions = 0;
+            PdfPermissions permissions = PdfPermissions.None;
             if (this.checkBoxPrint.Checked)
             {
                 permissions |= PdfPermissions.AllowDegradedPrinting;

@@ -24,7 +24,7 @@ namespace LockPDF
         AllowDegradedPrinting = 4,
         AllowFillIn = 0x100,
         AllowModifyAnnotations = 0x20,
-        All = 0,
-        All2 = 0xf3c
+        None = 0,
+        All = 0xf3c
     }
 }

@@ -68,7 +68,7 @@ namespace LockPDF.Tests
                 Assert.True(reader.IsEncrypted());
                 Assert.False(reader.IsOpenedWithFullPermissions);
                 PdfPermissions expected = PdfPermissions.AllowPrinting | PdfPermissions.AllowCopy | PdfPermissions.AllowFillIn | PdfPermissions.AllowAssembly;
-                Assert.Equal(expected, (PdfPermissions) reader.Permissions & PdfPermissions.All2);
+                Assert.Equal(expected, (PdfPermissions) reader.Permissions & PdfPermissions.All);
             }
             using (PdfReader reader = new PdfReader(this.output, Encoding.ASCII.GetBytes("owner")))
             {
@@ -84,7 +84,7 @@ namespace LockPDF.Tests
             byte[] locked = File.ReadAllBytes(this.source);
             using (PdfReader reader = new PdfReader(locked))
             {
-                Assert.Equal(PdfPermissions.AllowDegradedPrinting, (PdfPermissions) reader.Permissions & PdfPermissions.All2);
+                Assert.Equal(PdfPermissions.AllowDegradedPrinting, (PdfPermissions) reader.Permissions & PdfPermissions.All);
             }
             Assert.Contains("Locked", this.Lock(this.source, "owner", "checkBoxReplace"));
             Assert.Equal(locked, File.ReadAllBytes(this.source));
